@@ -20,7 +20,7 @@ namespace MultiAccountSetting
         {
             SetControlStatus("Browse");
             DataSet ds = new DataSet();
-            this.fileName = Application.StartupPath + @"\MultiAccountSetting.xml";
+            this.fileName = Path.Combine(Application.StartupPath, "MultiAccountSetting.xml");
             if (File.Exists(fileName))
             {
                 ds.ReadXml(fileName);
